@@ -1,0 +1,15 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests {
+	[Fact]
+	public void ShowsTheGamesAndClickingAButtonLoadsItsSceneOrQuits() {
+		string shown = Play.Run(null, "show");
+		Assert.Contains("Box: Games", shown);
+		foreach (string game in new[] { "Snake", "Snake 3D", "Bricks", "Space Combat", "Credits", "Quit" })
+			Assert.NotEmpty(Play.PointOf(shown, game));
+
+		Play.Then("mouse " + Play.PointOf(shown, "Quit"), "press Mouse0", "wait 0.1");
+		Assert.True(Application.hasQuit);
+	}
+}
