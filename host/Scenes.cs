@@ -4,7 +4,15 @@ using UnityEngine;
 
 public static class Scenes {
 	public static void Register() {
+		Assets();
 		Application.AddScene("Menu", Menu);
+		Application.AddScene("Snake", Snake);
+	}
+
+	static void Assets() {
+		foreach (string clip in new[] { "hit", "Win", "Lose", "die", "eat", "power-up" }) Resources.Add(clip, new AudioClip());
+		foreach (string texture in new[] { "Texture2", "Texture3", "Texture5", "Texture8", "TextureRed", "TextureYellow", "TextureBlue", "SnakeTitle" })
+			Resources.Add(texture, new Texture2D(1, 1));
 	}
 
 	static GameObject Make(string name, float x = 0, float y = 0, float z = 0) {
@@ -23,6 +31,19 @@ public static class Scenes {
 		return cam;
 	}
 
+	static GameObject Text(string name, string text = "") {
+		GameObject g = Make(name);
+		g.AddComponent<GUIText>().text = text;
+		return g;
+	}
+
+	static AudioSource Music(string name) {
+		AudioSource music = Make(name).AddComponent<AudioSource>();
+		music.clip = new AudioClip();
+		music.Play();
+		return music;
+	}
+
 	// 0. The games menu.
 	static void Menu() {
 		MainCamera(new Vector3(0, 1, -10), Vector3.zero, false, 5);
@@ -30,5 +51,22 @@ public static class Scenes {
 		gui.numFields = 6;
 		gui.gameNames.AddRange(new[] { "Snake", "Snake 3D", "Bricks", "Space Combat", "Credits", "Quit" });
 		gui.sceneNames.AddRange(new[] { "Snake", "Snake3D", "Breakout", "SpaceCombat", "Credits", "Quit" });
+	}
+
+	// 2. The grid snake: Move builds the walls and the backdrop.
+	static void Snake() {
+		MainCamera(new Vector3(0, 0, -10), Vector3.zero, true, 8);
+		GameObject head = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		head.name = "Head";
+		head.AddComponent<Rigidbody>().useGravity = false;
+		head.AddComponent<Move>();
+		GameObject food = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		food.name = "Food";
+		food.transform.position = new Vector3(0, 3, 0);
+		food.collider.isTrigger = true;
+		food.AddComponent<FoodChangePos>();
+		Text("Score");
+		Text("PowerUpTxt");
+		Music("Music");
 	}
 }

@@ -379,8 +379,7 @@ void FixedUpdate () {
 			score += 25;
 			
 			isPowerUp = false;
-			// Codes come from PowerUp as Random.Range(0,4), i.e. 0 to 3, so the branch for 4 is
-			// never reached from there and code 1 has no branch of its own.
+			// Codes come from PowerUp as Random.Range(0,4), i.e. 0 to 3, one branch each.
 			if (powerUp == 0) {
 				powerName = "score";
 				powerUpTimer = 350;
@@ -399,7 +398,7 @@ void FixedUpdate () {
 				powerGUI.guiText.text = "SCORE +200";
 				score += 200;
 			}
-			else if (powerUp == 4) {
+			else if (powerUp == 1) {
 				powerName = "+200";
 				powerUpTimer = 150;
 				powerGUI.guiText.text = "FREE FOOD";

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("host")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("tests")]
 namespace UnityEngine {
 	public static class Engine {
 		internal static List<GameObject> objects = new List<GameObject>();
