@@ -6,6 +6,7 @@ public static class Scenes {
 	public static void Register() {
 		Assets();
 		Application.AddScene("Menu", Menu);
+		Application.AddScene("Snake3D", Snake3D);
 		Application.AddScene("Snake", Snake);
 	}
 
@@ -51,6 +52,24 @@ public static class Scenes {
 		gui.numFields = 6;
 		gui.gameNames.AddRange(new[] { "Snake", "Snake 3D", "Bricks", "Space Combat", "Credits", "Quit" });
 		gui.sceneNames.AddRange(new[] { "Snake", "Snake3D", "Breakout", "SpaceCombat", "Credits", "Quit" });
+	}
+
+	// 1. The 3D snake, seen from above.
+	static void Snake3D() {
+		MainCamera(new Vector3(0, 25, 0), new Vector3(90, 0, 0), false, 5);
+		GameObject head = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		head.name = "Head";
+		head.transform.position = new Vector3(0, 2, 0);
+		head.AddComponent<Rigidbody>().useGravity = false;
+		Player player = head.AddComponent<Player>();
+		player.player = head;
+		player.gui = Text("Score");
+		player.directional = Make("Directional");
+		player.explosion = Make("Explosion");
+		player.explosion.SetActive(false);
+		player.explosionSound = Resources.Load<AudioClip>("eat");
+		player.tailMaterial = new Material();
+		Make("Game").AddComponent<Game>().foodMaterial = new Material();
 	}
 
 	// 2. The grid snake: Move builds the walls and the backdrop.

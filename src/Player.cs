@@ -37,7 +37,7 @@ public class Player : MonoBehaviour {
 
 		//if player is currently alive
 		if(playing == true) { 
-			gui.guiText.text = "Score: " + score;		
+			gui.guiText.text = "Score: " + score + (multiplier > 1 ? "\nMultiplier(" + multiplier + ")" : "");		
 			// A turn is only allowed onto the perpendicular axis, so the snake cannot reverse into
 			// itself.
 			if(Input.GetKeyDown("w") || Input.GetKey("w")) {

@@ -28,6 +28,7 @@ namespace UnityEngine {
 			Input.Reset();
 			Physics.touching.Clear();
 			Application.hasQuit = false;
+			Random.seed = 0;
 			if (scene == null) Application.LoadLevel(0);
 			else Application.LoadLevel(scene);
 			Application.LoadPending();
