@@ -8,12 +8,27 @@ public static class Scenes {
 		Application.AddScene("Menu", Menu);
 		Application.AddScene("Snake3D", Snake3D);
 		Application.AddScene("Snake", Snake);
+		Application.AddScene("Breakout_0", () => Bricks(false));
+		Application.AddScene("Breakout_1", () => Bricks(true));
 	}
 
 	static void Assets() {
 		foreach (string clip in new[] { "hit", "Win", "Lose", "die", "eat", "power-up" }) Resources.Add(clip, new AudioClip());
 		foreach (string texture in new[] { "Texture2", "Texture3", "Texture5", "Texture8", "TextureRed", "TextureYellow", "TextureBlue", "SnakeTitle" })
 			Resources.Add(texture, new Texture2D(1, 1));
+		GameObject powerup = Prefab("powerup", PrimitiveType.Cube, "powerup");
+		powerup.rigidbody.useGravity = true;
+		powerup.collider.isTrigger = true;
+		powerup.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+	}
+
+	// An asset outside the scene, with a body that gravity leaves alone.
+	static GameObject Prefab(string name, PrimitiveType shape, string tag) {
+		GameObject g = GameObject.CreatePrimitive(shape);
+		Resources.Add(name, g);
+		g.tag = tag;
+		g.AddComponent<Rigidbody>().useGravity = false;
+		return g;
 	}
 
 	static GameObject Make(string name, float x = 0, float y = 0, float z = 0) {
@@ -36,6 +51,12 @@ public static class Scenes {
 		GameObject g = Make(name);
 		g.AddComponent<GUIText>().text = text;
 		return g;
+	}
+
+	static TextMesh Mesh(string name, string text = "") {
+		TextMesh mesh = Make(name).AddComponent<TextMesh>();
+		mesh.text = text;
+		return mesh;
 	}
 
 	static AudioSource Music(string name) {
@@ -87,5 +108,42 @@ public static class Scenes {
 		Text("Score");
 		Text("PowerUpTxt");
 		Music("Music");
+	}
+
+	// 4, 5. A bricks level: PlayerBlock builds the bricks and walls. Level 1 adds a blinking brick.
+	static void Bricks(bool blinking) {
+		MainCamera(new Vector3(0, 0, -10), Vector3.zero, true, 9).gameObject.AddComponent<CameraShake>();
+		GameObject paddle = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		paddle.name = "Player";
+		paddle.transform.position = new Vector3(0, -5, 4);
+		paddle.transform.localScale = new Vector3(2, 0.5f, 0.5f);
+		paddle.AddComponent<Rigidbody>().useGravity = false;
+		PlayerBlock player = paddle.AddComponent<PlayerBlock>();
+		player.livesGUI = Mesh("Lives").gameObject;
+		player.scoreGUI = Mesh("Score").gameObject;
+		player.textGUI = Mesh("Text").gameObject;
+
+		GameObject ball = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+		ball.name = "Ball";
+		ball.tag = "Ball";
+		ball.transform.position = new Vector3(-0.3527635f, 2.791184f, 3.964596f);
+		ball.transform.localScale = new Vector3(0.35f, 0.35f, 0.35f);
+		ball.collider.isTrigger = true;
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.AddComponent<TrailRenderer>();
+		Ball script = ball.AddComponent<Ball>();
+		script.particleBall = Make("Particles");
+		script.particleBall.SetActive(false);
+
+		Music("Audio").gameObject.AddComponent<dontdestroyonload>();
+		Make("Delay").AddComponent<DelayScript>().deactivated = new[] { ball };
+		if (blinking) {
+			GameObject brick = GameObject.CreatePrimitive(PrimitiveType.Cube);
+			brick.name = "BlinkingBlock";
+			brick.tag = "Blocks";
+			brick.transform.position = new Vector3(5, 2, 4);
+			brick.AddComponent<Block>();
+			brick.AddComponent<AppariScompariScript>();
+		}
 	}
 }

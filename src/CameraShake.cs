@@ -15,7 +15,7 @@ public class CameraShake : MonoBehaviour {
     public float decreaseFactor = 1.0f;
 
 
-    void Start()
+    void Awake()
     {
         if (camTransform == null)
         {
