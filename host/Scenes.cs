@@ -8,8 +8,10 @@ public static class Scenes {
 		Application.AddScene("Menu", Menu);
 		Application.AddScene("Snake3D", Snake3D);
 		Application.AddScene("Snake", Snake);
+		Application.AddScene("Breakout", Breakout);
 		Application.AddScene("Breakout_0", () => Bricks(false));
 		Application.AddScene("Breakout_1", () => Bricks(true));
+		Application.AddScene("end", End);
 	}
 
 	static void Assets() {
@@ -110,6 +112,48 @@ public static class Scenes {
 		Music("Music");
 	}
 
+	// A sprite button with a collider to point at and a click sound.
+	static GameObject Button(string name, float x, float y) {
+		GameObject g = Make(name, x, y);
+		g.AddComponent<SpriteRenderer>().sprite = new Sprite { name = name };
+		g.AddComponent<BoxCollider>();
+		g.AddComponent<AudioSource>().clip = new AudioClip();
+		return g;
+	}
+
+	static LevelLauncherScript Launcher(GameObject button, string level, params GameObject[] stars) {
+		LevelLauncherScript launcher = button.AddComponent<LevelLauncherScript>();
+		launcher.nextlevel = level;
+		launcher.stars = stars;
+		return launcher;
+	}
+
+	// 3. The bricks level select, with the music toggle and the donate button.
+	static void Breakout() {
+		q10check square = MainCamera(new Vector3(0, 0, -10), Vector3.zero, true, 5).gameObject.AddComponent<q10check>();
+		AudioSource music = Music("Audio");
+		music.gameObject.AddComponent<dontdestroyonload>();
+		GameObject loading = Mesh("Loading", "Loading...").gameObject;
+		loading.SetActive(false);
+		GameObject[] stars = { Button("Level0", -2, 1), Button("Level1", 2, 1) };
+		for (int i = 0; i < stars.Length; i++) {
+			Launcher(stars[i], "Breakout_" + i, stars).loading_object = loading;
+			stars[i].GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
+		}
+		square.size2 = 6;
+		square.move1 = stars[0].transform;
+		square.position1 = new Vector3(-1.5f, 1.5f, 0);
+		square.move2 = stars[1].transform;
+		square.position2 = new Vector3(1.5f, 1.5f, 0);
+
+		AudioNoAudio toggle = Button("AudioButton", -3, -3).AddComponent<AudioNoAudio>();
+		toggle.maudio = music.gameObject;
+		toggle.normal = new Sprite { name = "music on" };
+		toggle.pressed = new Sprite { name = "music off" };
+		toggle.GetComponent<SpriteRenderer>().sprite = toggle.normal;
+		Button("DonateButton", 3, -3).AddComponent<DonateLauncherScript>().donateobj = Make("Store").AddComponent<Store>().gameObject;
+	}
+
 	// 4, 5. A bricks level: PlayerBlock builds the bricks and walls. Level 1 adds a blinking brick.
 	static void Bricks(bool blinking) {
 		MainCamera(new Vector3(0, 0, -10), Vector3.zero, true, 9).gameObject.AddComponent<CameraShake>();
@@ -145,5 +189,15 @@ public static class Scenes {
 			brick.AddComponent<Block>();
 			brick.AddComponent<AppariScompariScript>();
 		}
+	}
+
+	// 6. After a won level: the message, the share button and the way back to the level select.
+	static void End() {
+		MainCamera(new Vector3(0, 0, -10), Vector3.zero, true, 5);
+		TextMesh message = Mesh("Message", "Level complete!");
+		GameObject share = Make("ShareButton", 0, -1);
+		share.AddComponent<BoxCollider>();
+		share.AddComponent<ShareOnFacebook>().data = message;
+		Launcher(Button("BackButton", 0, -3), "Breakout");
 	}
 }

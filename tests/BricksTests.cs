@@ -120,15 +120,19 @@ public class BricksTests {
 		Assert.Contains("Quit", Play.Run("Breakout_0", "press LeftArrow", "wait 4", "press Backspace", "wait 0.02"));
 	}
 
+	public static void Win() {
+		foreach (GameObject brick in GameObject.FindGameObjectsWithTag("Blocks"))
+			while (brick) Hit(brick.name);
+	}
+
 	[Fact]
 	public void TheLastBrickWinsSavesTheLevelAndReturnGoesToTheEnd() {
 		Begin();
-		foreach (GameObject brick in GameObject.FindGameObjectsWithTag("Blocks"))
-			while (brick) Hit(brick.name);
+		Win();
 		Assert.Contains("Won Level!", Play.Then("wait 0.02", "show"));
 		Assert.False(GameObject.Find("Audio").audio.isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("leveldone"));
-		Assert.Contains("end", Play.Then("press Return", "wait 0.04"));
+		Assert.Contains("Loaded level end", Play.Then("press Return", "wait 0.04"));
 	}
 
 	[Fact]

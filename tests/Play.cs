@@ -28,4 +28,14 @@ static class Play {
 	public static string PointOf(string shown, string button) {
 		return Regex.Match(shown, "Button: " + button + " at (\\d+ \\d+)").Groups[1].Value;
 	}
+
+	// The screen point that where gives for an object.
+	public static string ScreenOf(string name) {
+		return Regex.Match(Then("where " + name), "screen (\\d+ \\d+)").Groups[1].Value;
+	}
+
+	// Points at the object and holds the left mouse button for the time given.
+	public static string Click(string name, string seconds = "0.04") {
+		return Then("mouse " + ScreenOf(name), "press Mouse0", "wait " + seconds, "release Mouse0");
+	}
 }

@@ -29,6 +29,7 @@ namespace UnityEngine {
 			Physics.touching.Clear();
 			Application.hasQuit = false;
 			Random.seed = 0;
+			Screen.SetResolution(1024, 768, false);
 			if (scene == null) Application.LoadLevel(0);
 			else Application.LoadLevel(scene);
 			Application.LoadPending();
