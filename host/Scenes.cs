@@ -12,6 +12,7 @@ public static class Scenes {
 		Application.AddScene("Breakout_0", () => Bricks(false));
 		Application.AddScene("Breakout_1", () => Bricks(true));
 		Application.AddScene("end", End);
+		Application.AddScene("SpaceCombat", SpaceCombat);
 	}
 
 	static void Assets() {
@@ -22,13 +23,30 @@ public static class Scenes {
 		powerup.rigidbody.useGravity = true;
 		powerup.collider.isTrigger = true;
 		powerup.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+
+		GameObject asteroid = Prefab("EnemyParent0", PrimitiveType.Cube, "Enemy0");
+		asteroid.transform.localScale = new Vector3(3, 1, 3);
+		asteroid.rigidbody.mass = 5;
+		asteroid.AddComponent<SpaceEnemy0>();
+		Prefab("EnemyParent1", PrimitiveType.Cube, "Enemy1").AddComponent<SpaceEnemy1>();
+		GameObject hole = Prefab("EnemyParent2", PrimitiveType.Sphere, "Enemy2");
+		hole.transform.localScale = new Vector3(2, 2, 2);
+		hole.AddComponent<SpaceEnemy2>();
+		Prefab("EnemyParent3", PrimitiveType.Sphere, "Enemy3").AddComponent<SpaceEnemy3>();
+		for (int i = 0; i < 4; i++) Prefab("PowerupParent" + i, PrimitiveType.Cube, "Powerup" + i);
+		Resources.Add("Enemy3Mad", new Material());
+		GameObject shot = Prefab("Shot", PrimitiveType.Sphere, "Shot");
+		shot.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		shot.AddComponent<ShotScript>();
 	}
 
-	// An asset outside the scene, with a body that gravity leaves alone.
+	// An asset outside the scene, with a body that gravity leaves alone. Its copies start below
+	// the play area, clear of everything until their scripts place them.
 	static GameObject Prefab(string name, PrimitiveType shape, string tag) {
 		GameObject g = GameObject.CreatePrimitive(shape);
 		Resources.Add(name, g);
 		g.tag = tag;
+		g.transform.position = new Vector3(0, -50, 0);
 		g.AddComponent<Rigidbody>().useGravity = false;
 		return g;
 	}
@@ -199,5 +217,32 @@ public static class Scenes {
 		share.AddComponent<BoxCollider>();
 		share.AddComponent<ShareOnFacebook>().data = message;
 		Launcher(Button("BackButton", 0, -3), "Breakout");
+	}
+
+	// 7. The space shooter, seen from above the plane.
+	static void SpaceCombat() {
+		MainCamera(new Vector3(0, 60, 0), new Vector3(90, 0, 0), false, 5).gameObject.AddComponent<SpaceCombatCamera>().camHeight = 60;
+		GameObject ship = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		ship.name = "Player";
+		ship.tag = "Player";
+		ship.transform.position = new Vector3(0, 0.5f, 0);
+		ship.AddComponent<Rigidbody>().useGravity = false;
+		SpaceCombatPlayer player = ship.AddComponent<SpaceCombatPlayer>();
+		player.hp = 3;
+		player.bombStart = 3;
+		player.invulnTimer = 2;
+		player.shotStrength = 40;
+		player.shotPrefab = Resources.Load<GameObject>("Shot");
+		player.pew = ship.AddComponent<AudioSource>();
+		player.explosionSound = ship.AddComponent<AudioSource>();
+		player.bombExplodeSound = ship.AddComponent<AudioSource>();
+		player.powerupSound = ship.AddComponent<AudioSource>();
+		Text("Score", "0");
+		foreach (string label in new[] { "Health", "Bombs", "TimeSurvived", "MessageDisplayGUI", "HighScoreGUI", "GameOver" }) Text(label);
+		foreach (string texture in new[] { "CoyoteWarsBG", "FireSplashTexture", "BombSplashTexture" }) Make(texture).AddComponent<GUITexture>();
+		Make("pop").AddComponent<AudioSource>();
+		GameObject game = Make("Game");
+		game.AddComponent<SpaceCombatGame>();
+		game.AddComponent<SpaceEventHandler>();
 	}
 }

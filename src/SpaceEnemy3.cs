@@ -98,9 +98,8 @@ void FixedUpdate(){
 			
 			//send the scoreValue
 			Debug.Log(c.collider.gameObject.GetComponent<SpaceEnemy3>().totalPointValue*2);
-			// The points are added onto totalPointValue, which starts at 0 unless set in the
-			// prefab.
-			newInstance.SendMessage("setPointValue", totalPointValue);
+			// The new blob gets the sum of both parts' points, added onto its own 0.
+			newInstance.SendMessage("setPointValue", totalPointValue*2);
 			
 			//destroy the object
 			Destroy (c.gameObject);

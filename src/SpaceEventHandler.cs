@@ -18,8 +18,7 @@ public class SpaceEventHandler : MonoBehaviour {
 	public static void updateScore(int points){
 		int score = int.Parse(scoreGUI.guiText.text);
 		score+=points;
-		// This writes "Score: " before the number, which the int.Parse calls on this label
-		// elsewhere cannot read.
-		scoreGUI.guiText.text = "Score: " + score;
+		// A plain number, as the int.Parse calls on this label elsewhere read it.
+		scoreGUI.guiText.text = "" + score;
 	}
 }

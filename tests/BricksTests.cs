@@ -120,7 +120,7 @@ public class BricksTests {
 		Assert.Contains("Quit", Play.Run("Breakout_0", "press LeftArrow", "wait 4", "press Backspace", "wait 0.02"));
 	}
 
-	public static void Win() {
+	internal static void Win() {
 		foreach (GameObject brick in GameObject.FindGameObjectsWithTag("Blocks"))
 			while (brick) Hit(brick.name);
 	}
