@@ -72,10 +72,8 @@ public static class Host {
 		foreach (GameObject g in found) {
 			Vector3 p = g.transform.position;
 			string line = name + " at " + p;
-			if (cam) {
-				Vector3 s = cam.WorldToScreenPoint(p);
-				line += FormattableString.Invariant($" screen {Math.Round(s.x)} {Math.Round(s.y)}");
-			}
+			Vector3 s = cam ? cam.WorldToScreenPoint(p) : Vector3.zero;
+			if (cam && (cam.orthographic || s.z > 0)) line += FormattableString.Invariant($" screen {Math.Round(s.x)} {Math.Round(s.y)}");
 			if (g.audio) line += g.audio.isPlaying ? FormattableString.Invariant($" sound playing at {g.audio.time:0.00} s") : " sound stopped";
 			Console.WriteLine(line);
 		}

@@ -13,6 +13,7 @@ public static class Scenes {
 		Application.AddScene("Breakout_1", () => Bricks(true));
 		Application.AddScene("end", End);
 		Application.AddScene("SpaceCombat", SpaceCombat);
+		Application.AddScene("Credits", Credits);
 	}
 
 	static void Assets() {
@@ -244,5 +245,19 @@ public static class Scenes {
 		GameObject game = Make("Game");
 		game.AddComponent<SpaceCombatGame>();
 		game.AddComponent<SpaceEventHandler>();
+	}
+
+	// 8. The credits: typed lines, a scrolling camera and objects that dance to its music.
+	static void Credits() {
+		Camera cam = MainCamera(new Vector3(0, 0, -10), Vector3.zero, false, 5);
+		cam.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+		cam.audio.Play();
+		cam.gameObject.AddComponent<Credits>();
+		Credits2 typing = Make("Typing").AddComponent<Credits2>();
+		typing.text = Mesh("Text").gameObject;
+		typing.creds.AddRange(new[] { "^Credits", "%Snake, Snake 3D, Bricks and Space Combat", "^Thanks for playing!" });
+		typing.keyboard = typing.gameObject.AddComponent<AudioSource>();
+		typing.keyboard.clip = new AudioClip();
+		for (int i = 0; i < 4; i++) Make("Dancer", 3 * i - 4.5f, -2, 5).AddComponent<DanceScript>().verso = i % 2 == 0 ? 1 : -1;
 	}
 }
