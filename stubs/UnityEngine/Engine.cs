@@ -20,7 +20,6 @@ namespace UnityEngine {
 		// A fresh start: clears the scene, time, input and saved settings, then loads the scene
 		// (by name; null is build index 0).
 		public static void Boot(string scene) {
-			objects.Clear();
 			doomed.Clear();
 			hovered = null;
 			PlayerPrefs.values.Clear();
@@ -81,7 +80,7 @@ namespace UnityEngine {
 		// One frame of 0.02 s, in the engine's order.
 		public static void Frame() {
 			foreach (MonoBehaviour m in Scripts().Where(s => !s.started)) {
-				if (!m.gameObject.live || m.started) continue;
+				if (!m.gameObject.live) continue;
 				m.started = true;
 				Send(m, "Start");
 			}
@@ -205,7 +204,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None, Backspace, Return, Escape, A, D, Q, R, S, W, KeypadEnter, UpArrow, DownArrow, RightArrow, LeftArrow, LeftControl, LeftAlt, Mouse0, Mouse1 }
+	public enum KeyCode { Backspace, Return, Escape, A, D, Q, R, S, W, KeypadEnter, UpArrow, DownArrow, RightArrow, LeftArrow, LeftControl, LeftAlt, Mouse0, Mouse1 }
 
 	public struct Touch {
 		public Vector2 position;
