@@ -27,7 +27,7 @@ public static class Scenes {
 
 		GameObject asteroid = Prefab("EnemyParent0", PrimitiveType.Cube, "Enemy0");
 		asteroid.transform.localScale = new Vector3(3, 1, 3);
-		asteroid.rigidbody.mass = 5;
+		asteroid.rigidbody.mass = 20;
 		asteroid.AddComponent<SpaceEnemy0>();
 		Prefab("EnemyParent1", PrimitiveType.Cube, "Enemy1").AddComponent<SpaceEnemy1>();
 		GameObject hole = Prefab("EnemyParent2", PrimitiveType.Sphere, "Enemy2");

@@ -38,7 +38,7 @@ public class SpaceTests {
 
 	[Fact]
 	public void ArrowsFlyTheShipUpToTheEdgeItFacesTheMouseAndTheCameraFollows() {
-		Begin();
+		Play.Run("SpaceCombat", "seed 2", "wait 0.04");
 		Play.Then("mouse 1024 384", "press D", "wait 1", "release D");
 		Assert.InRange(Ship.transform.position.x, 19, 21);
 		Assert.True(Vector3.Distance(Ship.transform.rotation * Vector3.forward, Vector3.right) < 0.01f);
