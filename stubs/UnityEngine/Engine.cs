@@ -61,8 +61,13 @@ namespace UnityEngine {
 			Send(m, "OnEnable");
 		}
 
+		// The parts of one kind on the active scene objects, in scene order.
+		internal static List<T> Parts<T>() {
+			return objects.Where(g => g.live).SelectMany(g => g.parts.OfType<T>()).ToList();
+		}
+
 		static List<MonoBehaviour> Scripts() {
-			return objects.Where(g => g.live).SelectMany(g => g.parts.OfType<MonoBehaviour>()).Where(m => m.awoken).ToList();
+			return Parts<MonoBehaviour>().Where(m => m.awoken).ToList();
 		}
 
 		static void Each(List<MonoBehaviour> scripts, string name) {
@@ -108,7 +113,7 @@ namespace UnityEngine {
 			}
 			doomed.Clear();
 			Application.LoadPending();
-			foreach (GameObject g in objects.Where(o => o.live)) foreach (AudioSource a in g.parts.OfType<AudioSource>()) if (a.isPlaying) a.time += 0.02f;
+			foreach (AudioSource a in Parts<AudioSource>()) if (a.isPlaying) a.time += 0.02f;
 			Input.EndFrame();
 			Time.Advance();
 		}
@@ -141,7 +146,7 @@ namespace UnityEngine {
 			loading++;
 			scene();
 			loading--;
-			foreach (GameObject g in objects.Where(o => o.live).ToList()) foreach (MonoBehaviour m in g.parts.OfType<MonoBehaviour>().ToList()) Wake(m);
+			foreach (MonoBehaviour m in Parts<MonoBehaviour>()) Wake(m);
 		}
 	}
 

@@ -80,7 +80,7 @@ namespace UnityEngine {
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		internal static List<Collider> Colliders() {
-			return Engine.objects.Where(g => g.live).SelectMany(g => g.parts.OfType<Collider>()).Where(c => c.enabled).ToList();
+			return Engine.Parts<Collider>().Where(c => c.enabled).ToList();
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) {
@@ -89,7 +89,7 @@ namespace UnityEngine {
 
 		// Moves the bodies, then tells both sides of each pair that has just started to overlap.
 		internal static void Step() {
-			foreach (Rigidbody b in Engine.objects.Where(g => g.live).SelectMany(g => g.parts.OfType<Rigidbody>()).ToList()) {
+			foreach (Rigidbody b in Engine.Parts<Rigidbody>()) {
 				if (b.constraints == RigidbodyConstraints.FreezeAll) continue;
 				if (b.useGravity) b.velocity.y -= 9.81f * 0.02f;
 				b.transform.position += b.velocity * 0.02f;
