@@ -180,13 +180,13 @@ void FixedUpdate () {
 		
 			//PowerUp Manager
 			if (powerName.Equals("") == false) {
-				// When the timer runs out the power-up ends and speed returns to 8, which also
-				// undoes level speed-ups.
+				// When the timer runs out the power-up ends and speed returns to the current
+				// level's speed.
 				if (powerUpTimerCount == powerUpTimer) {
 					powerUpTimerCount = 0;
 					powerName = "";
 					powerGUI.guiText.text = "";
-					speed = 8;
+					speed = 10 - level * 2;
 					powerGUI.SetActive(true);
 					flash = 0;
 				}
@@ -306,6 +306,7 @@ void FixedUpdate () {
 	public void GameOver() {
 		gameOver = true;
 		powerGUI.guiText.text = "GAMEOVER\npress enter";
+		powerGUI.SetActive(true);
 	}
 	
 	public void RESET_GAME() {
@@ -379,6 +380,7 @@ void FixedUpdate () {
 			score += 25;
 			
 			isPowerUp = false;
+			powerUpTimerCount = 0;
 			// Codes come from PowerUp as Random.Range(0,4), i.e. 0 to 3, one branch each.
 			if (powerUp == 0) {
 				powerName = "score";

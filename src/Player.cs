@@ -116,11 +116,12 @@ public class Player : MonoBehaviour {
 	}
 	//moves the player in increments of one unit in a given direction
 	void movePlayer(Vector3 direction) {
-		// Any step past ±9 on x or z ends the game; the head does not move.
+		// Any step past ±9 on x or z ends the game; the head and the tail do not move.
 		if ((player.transform.position.z + direction.z > 9) || (player.transform.position.z + direction.z < -9) || (player.transform.position.x + direction.x > 9) || (player.transform.position.x + direction.x < -9)) {
 			direction = new Vector3(0,0,0);
 			deathCondition = 2;
 			loseCondition();
+			return;
 
 		} else {
 			player.transform.position = player.transform.position + direction;			

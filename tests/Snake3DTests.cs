@@ -79,6 +79,13 @@ public class Snake3DTests {
 	}
 
 	[Fact]
+	public void RunningOutOfBoundsWithATailKeepsItsMessage() {
+		Play.Run("Snake3D", "seed 34");
+		Eat();
+		Assert.Contains("You ran out of bounds!", Play.Then("wait 20", "show"));
+	}
+
+	[Fact]
 	public void RunningIntoTheTailEndsTheGame() {
 		Play.Run("Snake3D", "seed 34");
 		for (int i = 0; i < 4; i++) Eat();

@@ -58,8 +58,8 @@ public class SnakeTests {
 	}
 
 	// Rounds a square of cells until the condition holds.
-	void Patrol(System.Func<bool> until) {
-		Vector3[] corners = { new Vector3(0, 3, 0), new Vector3(3, 3, 0), new Vector3(3, -3, 0), new Vector3(-3, -3, 0), new Vector3(-3, 3, 0) };
+	void Patrol(System.Func<bool> until, int size = 3) {
+		Vector3[] corners = { new Vector3(0, size, 0), new Vector3(size, size, 0), new Vector3(size, -size, 0), new Vector3(-size, -size, 0), new Vector3(-size, size, 0) };
 		for (int i = 0; !until(); i++)
 			while (Head != corners[i % 5] && !until()) Step(corners[i % 5]);
 	}
@@ -102,6 +102,40 @@ public class SnakeTests {
 	}
 
 	[Fact]
+	public void APowerUpTakenLateInAnEarlierEffectEndsAfterItsOwnTicks() {
+		Begin();
+		last = new Vector3(0, -1, 0);
+		Move move = GameObject.Find("Head").GetComponent<Move>();
+		move.ApplyPowerUp(0);
+		float taken = Time.time;
+		Patrol(() => Time.time > taken + 4, 1);
+		move.ApplyPowerUp(3);
+		taken = Time.time;
+		Patrol(() => Time.time > taken + 3.1f, 1);
+		Assert.Equal("", move.usingPower());
+	}
+
+	[Fact]
+	public void WhenAnEffectEndsTheHeadKeepsTheLevelsSpeed() {
+		Begin();
+		last = new Vector3(0, -1, 0);
+		Move move = GameObject.Find("Head").GetComponent<Move>();
+		// One obstacle round a tick, so the level-up clears them all.
+		for (int i = 0; i < 4; i++) {
+			move.increaseScore(300);
+			Play.Then("wait 0.02");
+		}
+		move.ApplyPowerUp(3);
+		Patrol(() => move.usingPower() == "" || Time.time > 12, 1);
+		Vector3 h = Head;
+		for (int i = 0; i < 20 && Head == h; i++) Play.Then("wait 0.02");
+		h = Head;
+		int ticks = 0;
+		for (; ticks < 20 && Head == h; ticks++) Play.Then("wait 0.02");
+		Assert.Equal(6, ticks);
+	}
+
+	[Fact]
 	public void ThreeObstaclesAppearPast300AndANewLevelClearsThemPast1200() {
 		Begin();
 		for (int i = 0; i < 3; i++) GoTo("Food");
@@ -125,5 +159,13 @@ public class SnakeTests {
 		Assert.Contains("PowerUpTxt: GAMEOVER / press enter", shown);
 		Assert.False(GameObject.Find("Music").audio.isPlaying);
 		Assert.Contains("Loaded level Menu", Play.Then("press Return", "wait 0.04"));
+	}
+
+	[Fact]
+	public void TheGameOverTextShowsThoughThePowerUpFlashingHadHiddenIt() {
+		Begin();
+		Play.Then("wait 0.1");
+		GameObject.Find("Head").GetComponent<Move>().ApplyPowerUp(3);
+		Assert.Contains("PowerUpTxt: GAMEOVER / press enter", Play.Then("wait 2", "show"));
 	}
 }
