@@ -108,9 +108,11 @@ public class Block : MonoBehaviour
 										Instantiate(mypowerup,gameObject.transform.position, transform.rotation);
 								}
 								print (GameObject.FindGameObjectsWithTag("Blocks").Length);
-								// This block still counts because Destroy takes effect after the
-								// frame, so a count of 1 or less means it is the last.
-								if (GameObject.FindGameObjectsWithTag("Blocks").Length <= 1)
+								// Destroy takes effect after the frame, so the block drops its tag
+								// first; a count of 0 then means no block is left, however many
+								// break in this frame.
+								gameObject.tag = "Untagged";
+								if (GameObject.FindGameObjectsWithTag("Blocks").Length < 1)
 								{
 										print("WIN");
 										p.win();

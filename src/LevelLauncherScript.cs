@@ -9,14 +9,14 @@ public class LevelLauncherScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// GetInt returns 0 when nothing is saved, which lights one star. leveldone must stay below
-		// stars.Length.
+		// GetInt returns 0 when nothing is saved, which lights one star; once the last level is won
+		// every star is lit.
 		leveldone=0+PlayerPrefs.GetInt("leveldone");
 		if (loading_object !=null)
 			loading_object.SetActive (false);
 		if (stars.Length>0)
 		{
-				for (int i=0;i<leveldone+1;i++)
+				for (int i=0;i<leveldone+1 && i<stars.Length;i++)
 				{
 						stars[i].gameObject.GetComponent<SpriteRenderer>().color = Color.white;		
 				}

@@ -8,13 +8,14 @@ public class BricksTests {
 
 	static int Score { get { return int.Parse(GameObject.Find("Score").GetComponent<TextMesh>().text.Substring(7)); } }
 
-	// Parks the ball for a frame, then puts it where its next step ends on the brick's centre.
-	static void Hit(string brick) {
+	// Parks the ball for a frame, then puts it where its next step ends on the centre of the bricks.
+	static string Hit(params string[] bricks) {
 		Vector3 park = new Vector3(0, 0, 3.96f);
 		Ball.transform.position = park;
 		Play.Then("wait 0.02");
-		Ball.transform.position = GameObject.Find(brick).transform.position - new Vector3(0, 0, 0.04f) - (Ball.transform.position - park);
-		Play.Then("wait 0.02");
+		Vector3 centre = bricks.Aggregate(Vector3.zero, (sum, brick) => sum + GameObject.Find(brick).transform.position) / bricks.Length;
+		Ball.transform.position = centre - new Vector3(0, 0, 0.04f) - (Ball.transform.position - park);
+		return Play.Then("wait 0.02");
 	}
 
 	static string Begin(string scene = "Breakout_0") {
@@ -133,6 +134,15 @@ public class BricksTests {
 		Assert.False(GameObject.Find("Audio").audio.isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("leveldone"));
 		Assert.Contains("Loaded level end", Play.Then("press Return", "wait 0.04"));
+	}
+
+	[Fact]
+	public void TheLastTwoBricksBrokenInOneFrameWinTheLevel() {
+		Begin();
+		foreach (GameObject brick in GameObject.FindGameObjectsWithTag("Blocks"))
+			while (brick && brick.name != "BlueBlock0" && brick.name != "BlueBlock1") Hit(brick.name);
+		Assert.Contains("WIN", Hit("BlueBlock0", "BlueBlock1"));
+		Assert.Contains("Won Level!", Play.Then("wait 0.02", "show"));
 	}
 
 	[Fact]

@@ -21,6 +21,17 @@ public class LevelSelectTests {
 	}
 
 	[Fact]
+	public void AfterTheLastLevelIsWonEveryLevelIsLit() {
+		Play.Run("Breakout_1", "wait 2.1");
+		BricksTests.Win();
+		Play.Then("wait 0.02", "press Return", "wait 0.04", "release Return");
+		string said = Play.Click("BackButton") + Play.Then("show");
+		Assert.DoesNotContain("Exception", said);
+		Assert.Contains("Sprite Level0: Level0\n", said);
+		Assert.Contains("Sprite Level1: Level1\n", said);
+	}
+
+	[Fact]
 	public void TheMusicToggleStopsAndRestartsTheMusicAndIsRemembered() {
 		Play.Run("Breakout");
 		Play.Click("AudioButton");
