@@ -234,10 +234,10 @@ public static class Scenes {
 		player.invulnTimer = 2;
 		player.shotStrength = 40;
 		player.shotPrefab = Resources.Load<GameObject>("Shot");
-		player.pew = ship.AddComponent<AudioSource>();
-		player.explosionSound = ship.AddComponent<AudioSource>();
-		player.bombExplodeSound = ship.AddComponent<AudioSource>();
-		player.powerupSound = ship.AddComponent<AudioSource>();
+		player.pew = Make("Pew").AddComponent<AudioSource>();
+		player.explosionSound = Make("ExplosionSound").AddComponent<AudioSource>();
+		player.bombExplodeSound = Make("BombExplodeSound").AddComponent<AudioSource>();
+		player.powerupSound = Make("PowerupSound").AddComponent<AudioSource>();
 		Text("Score", "0");
 		foreach (string label in new[] { "Health", "Bombs", "TimeSurvived", "MessageDisplayGUI", "HighScoreGUI", "GameOver" }) Text(label);
 		foreach (string texture in new[] { "CoyoteWarsBG", "FireSplashTexture", "BombSplashTexture" }) Make(texture).AddComponent<GUITexture>();

@@ -176,6 +176,7 @@ public class SpaceTests {
 			Play.Then("wait 0.02");
 			Assert.Equal(messages[i], Text("MessageDisplayGUI"));
 		}
+		Assert.True(GameObject.Find("PowerupSound").audio.isPlaying);
 		Assert.Contains("Bombs : 4", Play.Then("show"));
 		Assert.Contains("Lives : 4", Play.Then("show"));
 		Assert.Equal(0.15f, Ship.GetComponent<SpaceCombatPlayer>().fireRate, 4);
