@@ -78,7 +78,9 @@ public class Block : MonoBehaviour
 						{
 								if (gameObject.transform.position.y - 0.5f < col.gameObject.transform.position.y)
 								{
-										if (gameObject.transform.position.x > col.gameObject.transform.position.x - 0.175f || gameObject.transform.position.x - 0.5f < col.gameObject.transform.position.x)
+										// Ball more than half a unit left or right of the block centre: flip
+										// horizontal velocity as well.
+										if (gameObject.transform.position.x < col.gameObject.transform.position.x - 0.5f || gameObject.transform.position.x - 0.5f > col.gameObject.transform.position.x)
 										{
 												Ball ball = (Ball)col.gameObject.GetComponent(typeof(Ball));
 												if (ball.CollisionCountX == 0)

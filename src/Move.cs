@@ -95,11 +95,11 @@ void FixedUpdate () {
 					bool noCollision = false;
 					GameObject o = GameObject.CreatePrimitive(PrimitiveType.Cube);
 					o.name = "Wall_O" + number_of_O.ToString();
+					o.AddComponent("WallCollision");
 					while (noCollision == false) {
 						int x = Random.Range (-6, 7);
 						int y = Random.Range (-6, 7);
 						o.transform.position = new Vector3(x,y,0);
-						o.AddComponent("WallCollision");
 						noCollision = true;
 					
 						GameObject g = GameObject.Find(("Food").ToString());

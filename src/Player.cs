@@ -136,6 +136,7 @@ public class Player : MonoBehaviour {
 		foreach (GameObject go in tailList) {
 			var explosionPosition = go.transform.position;
 			explosionPosition.y -= 1;
+			go.rigidbody.constraints = RigidbodyConstraints.None;
 			go.rigidbody.AddExplosionForce(explosionPower, explosionPosition, explosionRadius, 3.0F);
 		}
 		playing = false;

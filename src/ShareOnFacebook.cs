@@ -69,9 +69,9 @@ public class ShareOnFacebook : MonoBehaviour {
 
 	void OnMouseOver () 
 	{
-		// Runs every frame while the button is held over, so each held frame can open the link
-		// again.
-		if(Input.GetMouseButton(0))
+		// Runs every frame while the mouse is over the button; with touch on, a press opens the link
+		// once, in the frame it begins.
+		if(touch && Input.GetMouseButtonDown(0))
 		{
 		
 			if(overridestring)
@@ -89,9 +89,8 @@ public class ShareOnFacebook : MonoBehaviour {
 				
 		}
 		
-		// With touch off, hovering opens the link each frame, and holding the button opens it
-		// twice per frame.
-		if(!touch)
+		// With touch off, hovering opened the link once in OnMouseEnter; here a press opens it once.
+		if(!touch && Input.GetMouseButtonDown(0))
 		{
 				
 			string facebook_url_prefix = "https://www.facebook.com/sharer/sharer.php?u=";

@@ -405,8 +405,8 @@ private bool paused;
 		}
 		else if(collision.gameObject.tag == "Powerup2"){
 			//increase fire rate
-			updateMessage("Shot Rate Increased");
 			if(playing == true){
+				updateMessage("Shot Rate Increased");
 				// Each pickup cuts the delay by a quarter: 0.20s becomes 0.15s, then about
 				// 0.1125s.
 				fireRate *= 0.75f;
@@ -418,8 +418,8 @@ private bool paused;
 		}
 		else if(collision.gameObject.tag == "Powerup3"){
 			//increase shot count
-			updateMessage("Shot Count Increased");
 			if(playing == true){
+				updateMessage("Shot Count Increased");
 				numShots++;
 		
 				Destroy(collision.gameObject);

@@ -49,7 +49,7 @@ void FixedUpdate(){
 		
 		if(c.tag == "Enemy0"){	
 			//scale velocity
-			c.collider.rigidbody.velocity *= (50.0f+1.0f)*Time.deltaTime;
+			c.collider.rigidbody.velocity *= (50.0f-1.0f)*Time.deltaTime;
 			
 			//vector direction
 			Vector3 dir = transform.position - c.transform.position;

@@ -84,8 +84,9 @@ void FixedUpdate(){
 				
 	//if the absorbArr has a enemy3 in, and it is not itself absorbs the object
 	foreach(Collider c in absorbArr){				
-		//absorb things of the same point value into a bigger one
-		if(c.tag == "Enemy3" && c.collider.gameObject != gameObject && totalPointValue == c.collider.gameObject.GetComponent<SpaceEnemy3>().totalPointValue){
+		//absorb things of the same point value into a bigger one; a blob already hit or absorbed
+		//this step (its Destroy waits for the frame's end) takes no further part
+		if(!alreadyHit && c.tag == "Enemy3" && c.collider.gameObject != gameObject && totalPointValue == c.collider.gameObject.GetComponent<SpaceEnemy3>().totalPointValue){
 			//spawn a copy with hp summed
 			GameObject newInstance = Instantiate(Resources.Load<GameObject>("EnemyParent3")) as GameObject;
 					
@@ -102,15 +103,17 @@ void FixedUpdate(){
 			newInstance.SendMessage("setPointValue", totalPointValue*2);
 			
 			//destroy the object
+			c.gameObject.GetComponent<SpaceEnemy3>().alreadyHit = true;
 			Destroy (c.gameObject);
 			//Destroy self or death spiral of blob objects
+			alreadyHit = true;
 			Destroy(gameObject);
 			//this object of Enemy3 type has stopped targeting.
 			targetAcquired = false;
 			
 		}
 		//absorb things of smaller point value
-		else if(c.tag == "Enemy3" && c.collider.gameObject != gameObject && totalPointValue < c.collider.gameObject.GetComponent<SpaceEnemy3>().totalPointValue){
+		else if(!alreadyHit && c.tag == "Enemy3" && c.collider.gameObject != gameObject && totalPointValue < c.collider.gameObject.GetComponent<SpaceEnemy3>().totalPointValue){
 			//send the SetHP event
 			c.gameObject.SendMessage("setHp",hp);
 			
@@ -118,6 +121,7 @@ void FixedUpdate(){
 			c.gameObject.SendMessage("setPointValue", totalPointValue);
 			
 			//Destroy self or death spiral of blob objects
+			alreadyHit = true;
 			Destroy(gameObject);
 			//this object of Enemy3 type has stopped targeting.
 			targetAcquired = false;

@@ -70,6 +70,17 @@ public class BricksTests {
 	}
 
 	[Fact]
+	public void ABallMeetingABrickFromBelowTurnsDownAndKeepsOnSideways() {
+		Begin();
+		Vector3 brick = GameObject.Find("BlueBlock4").transform.position;
+		Ball.transform.position = brick + new Vector3(0.2f, -0.6f, -0.04f);
+		Ball.GetComponent<Ball>().setVelocity(new Vector3(0.05f, 0.15f, 0));
+		for (int i = 0; i < 10 && Ball.GetComponent<Ball>().getVelocity().y > 0; i++) Play.Then("wait 0.02");
+		Assert.Equal(new Vector3(0.05f, -0.15f, 0), Ball.GetComponent<Ball>().getVelocity());
+		Assert.False(GameObject.Find("BlueBlock4"));
+	}
+
+	[Fact]
 	public void BricksTakeHitsByColourScoreAndShakeTheCamera() {
 		Begin();
 		Hit("RedBlock0");

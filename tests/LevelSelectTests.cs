@@ -85,6 +85,20 @@ public class LevelSelectTests {
 		Assert.NotEqual("http://next.example/", share.nexturl);
 	}
 
+	static int Opened(params string[] commands) {
+		return Play.Then(commands).Split('\n').Count(line => line.StartsWith("OpenURL"));
+	}
+
+	[Fact]
+	public void ShareOpensTheLinkOnceForAPressHeldOrAHoverWithTouchOff() {
+		Play.Run("end");
+		string point = Play.ScreenOf("ShareButton");
+		Assert.Equal(1, Opened("mouse " + point, "press Mouse0", "wait 0.1", "release Mouse0", "mouse 0 0", "wait 0.02"));
+		GameObject.Find("ShareButton").GetComponent<ShareOnFacebook>().touch = false;
+		Assert.Equal(1, Opened("mouse " + point, "wait 0.1"));
+		Assert.Equal(1, Opened("press Mouse0", "wait 0.1", "release Mouse0", "wait 0.02"));
+	}
+
 	[Fact]
 	public void ASquareScreenZoomsTheCameraAndMovesTheButtons() {
 		string shown = Play.Run(null, "screen 768 768", "wait 0.02", "show");

@@ -107,7 +107,7 @@ public class SpaceTests {
 	}
 
 	[Fact]
-	public void ChasersDieToOneShotAndBlackHolesToTheirHpAndPullShots() {
+	public void ChasersDieToOneShotAndBlackHolesToTheirHpAndPullShotsAndAsteroids() {
 		Begin();
 		GameObject chaser = Spawn("EnemyParent1", new Vector3(40, 0.5f, -40));
 		Vector3 from = chaser.transform.position;
@@ -121,6 +121,11 @@ public class SpaceTests {
 		Assert.True(shot.rigidbody.velocity.z < 0);
 		for (int i = 0; i < 10; i++) Shoot(hole);
 		Assert.Equal(13, Score);
+		hole = Spawn("EnemyParent2", new Vector3(40, 0.5f, 40));
+		GameObject rock = Spawn("EnemyParent0", new Vector3(40, 0.5f, 34));
+		rock.rigidbody.velocity = new Vector3(3, 0, 0);
+		Play.Then("wait 2");
+		Assert.True(rock && Vector3.Distance(rock.transform.position, hole.transform.position) < 5);
 	}
 
 	[Fact]
@@ -129,7 +134,10 @@ public class SpaceTests {
 		GameObject a = Spawn("EnemyParent3", new Vector3(30, 0.5f, 30)), b = Spawn("EnemyParent3", new Vector3(31, 0.5f, 30));
 		Assert.Contains("4", Play.Then("wait 0.02"));
 		Assert.False(a || b);
-		Assert.All(GameObject.FindGameObjectsWithTag("Enemy3"), blob => Assert.True(blob.GetComponent<SpaceEnemy3>().totalPointValue >= 4));
+		SpaceEnemy3 merged = Assert.Single(GameObject.FindGameObjectsWithTag("Enemy3")).GetComponent<SpaceEnemy3>();
+		Assert.Equal(4, merged.totalPointValue);
+		merged.enrageValue = 4;
+		merged.hp = 7;
 		for (int i = 0; i < 50 && !GameObject.FindGameObjectsWithTag("Enemy3").Any(g => g.GetComponent<SpaceEnemy3>().mad); i++) Play.Then("wait 0.02");
 		SpaceEnemy3 mad = GameObject.FindGameObjectsWithTag("Enemy3").Select(g => g.GetComponent<SpaceEnemy3>()).First(e => e.mad);
 		Assert.Equal("Enemy3Mad", mad.renderer.material.name);

@@ -239,6 +239,7 @@ namespace UnityEngine {
 		public static bool GetKey(string name) { return Held(Named(name)); }
 		public static bool GetKeyDown(string name) { return Down(Named(name)); }
 		public static bool GetMouseButton(int button) { return Held(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonDown(int button) { return Down(KeyCode.Mouse0 + button); }
 
 		static KeyCode[] Button(string name) {
 			return name == "Fire1" ? new[] { KeyCode.Mouse0, KeyCode.LeftControl } : new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
