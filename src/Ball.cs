@@ -65,7 +65,7 @@ public class Ball : MonoBehaviour
 			// simply destroyed.
 			die  =true;
 			
-			GameObject player = GameObject.Find ("Player".ToString());
+			GameObject player = GameObject.Find ("Player");
 			PlayerBlock  p = (PlayerBlock)player.gameObject.GetComponent(typeof(PlayerBlock));
 			if (gameObject.name == "Ball")
 			{

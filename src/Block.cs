@@ -98,7 +98,7 @@ public class Block : MonoBehaviour
 						// Each hit costs one health; a red block scores 10, then 15, then 25 when
 						// destroyed.
 						health--;
-						GameObject player = GameObject.Find ("Player".ToString());
+						GameObject player = GameObject.Find ("Player");
 						PlayerBlock  p = (PlayerBlock)player.gameObject.GetComponent(typeof(PlayerBlock));
 						if (health < 1)
 						{

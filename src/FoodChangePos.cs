@@ -43,7 +43,7 @@ public class FoodChangePos : MonoBehaviour {
 				transform.position = new Vector3(transform.position.x,y,0);
 				noCollision = true;
 			
-				GameObject p = GameObject.Find((("PowerUp")).ToString());
+				GameObject p = GameObject.Find("PowerUp");
 				
 				if (p != null && p.transform.position == transform.position) {
 					noCollision = false;
@@ -51,7 +51,7 @@ public class FoodChangePos : MonoBehaviour {
 				}
 				
 				
-				GameObject h = GameObject.Find(("Head").ToString());
+				GameObject h = GameObject.Find("Head");
 				
 				if (h.transform.position == transform.position) {
 					noCollision = false;
@@ -62,7 +62,7 @@ public class FoodChangePos : MonoBehaviour {
 				for (int i = 1; i < bodyNum; i++) {
 					
 				
-					GameObject g = GameObject.Find((("Body" + i)).ToString());
+					GameObject g = GameObject.Find("Body" + i);
 					
 					if (g.transform.position == transform.position) {
 						noCollision = false;
@@ -75,7 +75,7 @@ public class FoodChangePos : MonoBehaviour {
 				// Move creates.
 				for (int i = 1; i <= a.getN(); i++) {
 					
-					GameObject o = GameObject.Find((("Wall_O" + i)).ToString());
+					GameObject o = GameObject.Find("Wall_O" + i);
 
 					if (o.transform.position == transform.position) {
 						noCollision = false;
@@ -113,7 +113,7 @@ public class FoodChangePos : MonoBehaviour {
 	/// Grows the snake without relocating the food; used by the free-food power-up.
 	/// </summary>
 	public void AddSnake(){
-		GameObject head = GameObject.Find(("Head").ToString());
+		GameObject head = GameObject.Find("Head");
 		Move m = (Move)head.gameObject.GetComponent(typeof(Move));
 		GameObject b = GameObject.CreatePrimitive(PrimitiveType.Cube);
 		b.name = "Body" + bodyNum;

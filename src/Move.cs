@@ -102,15 +102,15 @@ void FixedUpdate () {
 						o.transform.position = new Vector3(x,y,0);
 						noCollision = true;
 					
-						GameObject g = GameObject.Find(("Food").ToString());
+						GameObject g = GameObject.Find("Food");
 						
 						if (g.transform.position == o.transform.position) {
 							noCollision = false;
 							continue;
 						}
 						
-						GameObject n = GameObject.Find(("Head").ToString());
-						Vector3 nextSpot = GameObject.Find(("Head").ToString()).transform.position;
+						GameObject n = GameObject.Find("Head");
+						Vector3 nextSpot = GameObject.Find("Head").transform.position;
 						
 						if (n.transform.position == o.transform.position) {
 							noCollision = false;
@@ -144,7 +144,7 @@ void FixedUpdate () {
 						for (int i = 1; i < bodyCount + 1; i++) {
 							
 						
-							GameObject p = GameObject.Find((("Body" + i)).ToString());
+							GameObject p = GameObject.Find("Body" + i);
 							
 							if (p.transform.position == o.transform.position) {
 								noCollision = false;
@@ -156,7 +156,7 @@ void FixedUpdate () {
 						// number.
 						for (int i = 1; i < number_of_O; i++) {
 								
-							GameObject p = GameObject.Find((("Wall_O" + i)).ToString());
+							GameObject p = GameObject.Find("Wall_O" + i);
 
 							if (p.transform.position == o.transform.position) {
 								noCollision = false;
@@ -170,7 +170,7 @@ void FixedUpdate () {
 			//Checks score for new level
 				if (score > 1199 * level) {
 					for (int i = 1; i <= number_of_O; i++) {
-						GameObject x = GameObject.Find((("Wall_O" + i)).ToString());
+						GameObject x = GameObject.Find("Wall_O" + i);
 						Destroy(x);
 					}
 					number_of_O = 0;
@@ -208,7 +208,7 @@ void FixedUpdate () {
 				}
 			
 			//Update Score GUI
-			scoreGUI.guiText.text = ("Score: " + score).ToString();
+			scoreGUI.guiText.text = "Score: " + score;
 			
 			//PowerUp Creator
 			if (isPowerUp == false) {
@@ -248,13 +248,13 @@ void FixedUpdate () {
 				if (bodyCount > 0) {
 					// Each segment takes its predecessor's old position, passed along through
 					// prevPos; afterwards prevPos holds the tail's vacated cell for a new segment.
-					GameObject rearme = GameObject.Find(("Body1").ToString());
+					GameObject rearme = GameObject.Find("Body1");
 					Vector3 temp = rearme.gameObject.transform.position;
 					rearme.GetComponent<Body>().move(prevPos);
 					prevPos = temp;
 				}
 				for (int i = 2; i < bodyCount + 1; i++) {
-					GameObject obj = GameObject.Find((("Body" + i)).ToString());
+					GameObject obj = GameObject.Find("Body" + i);
 					Vector3 temp = obj.gameObject.transform.position;
 					obj.GetComponent<Body>().move(prevPos);
 					prevPos = temp;
@@ -331,7 +331,7 @@ void FixedUpdate () {
 			p.transform.position = new Vector3(p.transform.position.x,x,0);
 			noCollision = true;
 			
-			GameObject o = GameObject.Find(("Food").ToString());
+			GameObject o = GameObject.Find("Food");
 			
 			if (o.transform.position == p.transform.position) {
 				noCollision = false;
@@ -339,7 +339,7 @@ void FixedUpdate () {
 				}
 			
 			
-			GameObject f = GameObject.Find(("Head").ToString());
+			GameObject f = GameObject.Find("Head");
 			
 			if (f.transform.position == p.transform.position) {
 				noCollision = false;
@@ -350,7 +350,7 @@ void FixedUpdate () {
 			for (int i = 1; i < bodyCount + 1; i++) {
 				
 			
-				GameObject b = GameObject.Find((("Body" + i)).ToString());
+				GameObject b = GameObject.Find("Body" + i);
 				
 				if (b.transform.position == p.transform.position) {
 					noCollision = false;
@@ -360,7 +360,7 @@ void FixedUpdate () {
 			
 			for (int i = 1; i <= number_of_O; i++) {
 					
-				GameObject b = GameObject.Find((("Wall_O" + i)).ToString());
+				GameObject b = GameObject.Find("Wall_O" + i);
 
 				if (b.transform.position == p.transform.position) {
 					noCollision = false;
@@ -404,7 +404,7 @@ void FixedUpdate () {
 				powerName = "+200";
 				powerUpTimer = 150;
 				powerGUI.guiText.text = "FREE FOOD";
-				GameObject b = GameObject.Find(("Food").ToString());
+				GameObject b = GameObject.Find("Food");
 				FoodChangePos m = (FoodChangePos)b.gameObject.GetComponent(typeof(FoodChangePos));
 				m.AddSnake();
 			}

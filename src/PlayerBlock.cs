@@ -210,7 +210,7 @@ public class PlayerBlock : MonoBehaviour {
 			livesGUI.GetComponent<TextMesh> ().text = "Lives: " + lives;
 			scoreGUI.GetComponent<TextMesh> ().text = "Score: " + score;
 			textGUI.GetComponent<TextMesh> ().text = " Won Level!\n Touch the screen";
-			GameObject thing = GameObject.Find ("Ball" + "" );
+			GameObject thing = GameObject.Find ("Ball");
 			
 			Ball ball_comp = (Ball)thing.gameObject.GetComponent (typeof(Ball));
 			ball_comp.FREEZE ();
@@ -223,7 +223,7 @@ public class PlayerBlock : MonoBehaviour {
 	}
 	
 	void REVIVE(){
-		GameObject thing = GameObject.Find ("Ball" + "" );
+		GameObject thing = GameObject.Find ("Ball");
 		
 		Ball ball_comp = (Ball)thing.gameObject.GetComponent (typeof(Ball));
 		ball_comp.RESET ();
@@ -359,7 +359,7 @@ public class PlayerBlock : MonoBehaviour {
 				StartCoroutine(Wait2()); //wait then set speed back
 			}
 			if((int)Mathf.Floor(r1)==2){
-				GameObject thing = GameObject.Find ("Ball" + "" );
+				GameObject thing = GameObject.Find ("Ball");
 				GameObject ball = (GameObject) Instantiate (thing, thing.transform.position, thing.transform.rotation);
 				ball.GetComponent<TrailRenderer>().material.mainTexture = tex4;
 			}

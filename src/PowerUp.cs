@@ -33,7 +33,7 @@ public class PowerUp : MonoBehaviour {
 		transform.Rotate(new Vector3(5,5,0));
 		timer += 1;
 		if (timer == killTimer) {
-			GameObject h = GameObject.Find(("Head").ToString());
+			GameObject h = GameObject.Find("Head");
 			Move m = (Move)h.gameObject.GetComponent(typeof(Move));
 			// Lets Move schedule the next power-up after an uncollected one expires.
 			m.PowerOff();
