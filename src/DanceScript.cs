@@ -10,7 +10,7 @@ public class DanceScript : MonoBehaviour {
 	void Start () {
 		spectrum = new float[samples];
 		// The dance value set in the inspector is replaced by the main camera's AudioSource.
-		dance = (Camera.main.audio as AudioSource);
+		dance = Camera.main.audio;
 		original = transform.position;
 	}
 	

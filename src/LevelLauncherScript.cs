@@ -11,7 +11,7 @@ public class LevelLauncherScript : MonoBehaviour {
 	
 		// GetInt returns 0 when nothing is saved, which lights one star; once the last level is won
 		// every star is lit.
-		leveldone=0+PlayerPrefs.GetInt("leveldone");
+		leveldone=PlayerPrefs.GetInt("leveldone");
 		if (loading_object !=null)
 			loading_object.SetActive (false);
 		if (stars.Length>0)

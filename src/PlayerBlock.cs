@@ -243,8 +243,7 @@ public class PlayerBlock : MonoBehaviour {
 		// throws.
 		Debug.Log (Application.loadedLevelName.Substring (9));
 		int x1 = PlayerPrefs.GetInt ("leveldone");
-		string x3 = Application.loadedLevelName.Substring(9);
-		int x2 = int.Parse (x3);
+		int x2 = int.Parse (Application.loadedLevelName.Substring(9));
 		// "leveldone" only moves forward; replaying an earlier level never lowers it.
 		if(x2>=x1){
 		PlayerPrefs.SetInt("leveldone",x2+1);
