@@ -248,9 +248,9 @@ void FixedUpdate () {
 				if (bodyCount > 0) {
 					// Each segment takes its predecessor's old position, passed along through
 					// prevPos; afterwards prevPos holds the tail's vacated cell for a new segment.
-					GameObject rearme = GameObject.Find("Body1");
-					Vector3 temp = rearme.gameObject.transform.position;
-					rearme.GetComponent<Body>().move(prevPos);
+					GameObject firstBody = GameObject.Find("Body1");
+					Vector3 temp = firstBody.gameObject.transform.position;
+					firstBody.GetComponent<Body>().move(prevPos);
 					prevPos = temp;
 				}
 				for (int i = 2; i < bodyCount + 1; i++) {

@@ -90,48 +90,48 @@ public class PlayerBlock : MonoBehaviour {
 		// Five rows of ten bricks at x -5..4; rows sit at y 4.0 to 6.0 in steps of 0.5, and every
 		// brick is tagged "Blocks".
 		if (procedural == true) {
-		for (int y2 = 0; y2<10; y2 ++){
+		for (int column = 0; column<10; column ++){
 			GameObject blocky = GameObject.CreatePrimitive(
 				PrimitiveType.Cube);
-			blocky.name = "RedBlock" + y2;
+			blocky.name = "RedBlock" + column;
 			blocky.transform.position = new Vector3(
-				x: -5 + y2,y:6.0f,z:4.0f);
+				x: -5 + column,y:6.0f,z:4.0f);
 			blocky.AddComponent("Block");
 			blocky.renderer.material.mainTexture = tex4;
 			blocky.gameObject.tag = "Blocks";
 
 			blocky = GameObject.CreatePrimitive(
 				PrimitiveType.Cube);
-			blocky.name = "YellowBlock" + y2;
+			blocky.name = "YellowBlock" + column;
 			blocky.transform.position = new Vector3(
-				x: -5 + y2,y:5.5f,z:4.0f);
+				x: -5 + column,y:5.5f,z:4.0f);
 			blocky.AddComponent("Block");
 			blocky.renderer.material.mainTexture = tex5;
 			blocky.gameObject.tag = "Blocks";
 
 			blocky = GameObject.CreatePrimitive(
 				PrimitiveType.Cube);
-			blocky.name = "BlueBlock" + y2;
+			blocky.name = "BlueBlock" + column;
 			blocky.transform.position = new Vector3(
-				x: -5 + y2,y:4.0f,z:4.0f);
+				x: -5 + column,y:4.0f,z:4.0f);
 			blocky.AddComponent("Block");
 			blocky.renderer.material.mainTexture = tex6;
 			blocky.gameObject.tag = "Blocks";
 
 			blocky = GameObject.CreatePrimitive(
 				PrimitiveType.Cube);
-			blocky.name = "GreenBlock" + y2;
+			blocky.name = "GreenBlock" + column;
 			blocky.transform.position = new Vector3(
-				x: -5 + y2,y:4.5f,z:4.0f);
+				x: -5 + column,y:4.5f,z:4.0f);
 			blocky.AddComponent("Block");
 			blocky.renderer.material.mainTexture = tex3;
 			blocky.gameObject.tag = "Blocks";
 		
 			blocky = GameObject.CreatePrimitive(
 				PrimitiveType.Cube);
-			blocky.name = "GreenBlock" + y2;
+			blocky.name = "GreenBlock" + column;
 			blocky.transform.position = new Vector3(
-				x: -5 + y2,y:5.0f,z:4.0f);
+				x: -5 + column,y:5.0f,z:4.0f);
 			blocky.AddComponent("Block");
 			blocky.renderer.material.mainTexture = tex3;
 			blocky.gameObject.tag = "Blocks";
@@ -242,11 +242,11 @@ public class PlayerBlock : MonoBehaviour {
 		// The scene name must carry the level number from character index 9 on, or int.Parse
 		// throws.
 		Debug.Log (Application.loadedLevelName.Substring (9));
-		int x1 = PlayerPrefs.GetInt ("leveldone");
-		int x2 = int.Parse (Application.loadedLevelName.Substring(9));
+		int leveldone = PlayerPrefs.GetInt ("leveldone");
+		int level = int.Parse (Application.loadedLevelName.Substring(9));
 		// "leveldone" only moves forward; replaying an earlier level never lowers it.
-		if(x2>=x1){
-		PlayerPrefs.SetInt("leveldone",x2+1);
+		if(level>=leveldone){
+		PlayerPrefs.SetInt("leveldone",level+1);
 		}
 	}
 
@@ -326,19 +326,19 @@ public class PlayerBlock : MonoBehaviour {
 						// Horizontal bounce speed comes from where the ball struck relative to the
 						// paddle centre, halved; e.g. paddle at 0 and ball at 0.2 give (0 + 0.225)
 						// / 2 = 0.1125.
-						float v6 = (-transform.position.x - (-ball_position.x - 0.025f)) / 2;
+						float horizontalSpeed = (-transform.position.x - (-ball_position.x - 0.025f)) / 2;
 
 						// Steps of 0.02 clamp the value into about -0.16..0.16 so edge hits cannot
 						// send the ball nearly flat.
-						while (v6 < -0.16f) {
-								v6 += 0.02f;
+						while (horizontalSpeed < -0.16f) {
+								horizontalSpeed += 0.02f;
 						}
 
-						while (v6 > 0.16f) {
-								v6 -= 0.02f;
+						while (horizontalSpeed > 0.16f) {
+								horizontalSpeed -= 0.02f;
 						}
 
-						ball_comp.setVelocity (new Vector3 (v6, -first_velocity.y, 0));
+						ball_comp.setVelocity (new Vector3 (horizontalSpeed, -first_velocity.y, 0));
 
 			sound.audio.Play();
 		}
