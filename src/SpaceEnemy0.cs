@@ -157,21 +157,21 @@ void spawnBabies(Collision o){
 			// similar speed.
 			baby.rigidbody.mass = sc*sc*1.0f;
 			float randPosX = 0;
-			float randPosY = 0;
+			float randPosZ = 0;
 			// Even and odd children land on opposite diagonals, 1 to 2 units from the hit point.
 			if(loopCount % 2 == 0){
 				randPosX = Random.Range(-2.0f,-1.0f);
-				randPosY = Random.Range(-2.0f,-1.0f);
+				randPosZ = Random.Range(-2.0f,-1.0f);
 			}else{
 				randPosX = Random.Range(1.0f,2.0f);
-				randPosY = Random.Range(1.0f,2.0f);
+				randPosZ = Random.Range(1.0f,2.0f);
 			}
 		
 			randPosX += pos.x;
-			randPosY += pos.z;
+			randPosZ += pos.z;
 		
 			
-			baby.transform.position = new Vector3(randPosX,0.5f,randPosY);
+			baby.transform.position = new Vector3(randPosX,defaultHeight,randPosZ);
 		
 			baby.rigidbody.AddExplosionForce(babyExplosionForce*baby.rigidbody.mass,pos,5.0f);
 			
