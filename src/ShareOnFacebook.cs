@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Share score urlsgge on facebook.
+/// Shares the score on facebook.
 /// </summary>
 public class ShareOnFacebook : MonoBehaviour {
 	/// <summary>
